@@ -1,0 +1,11 @@
+public enum CPrintProviderType {
+  Default,
+  MsWord,
+  MsExcel,
+  MsPowerPoint,
+  Outlook,
+  Html,
+  Image,
+  Visio,
+  Publisher
+}

@@ -1,0 +1,5 @@
+public enum ConversionQuality {
+  Screen,
+  Print,
+  Prepress
+}

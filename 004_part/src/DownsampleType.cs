@@ -1,0 +1,5 @@
+public enum DownsampleType {
+  None,
+  Average,
+  Bicubic
+}

@@ -1,0 +1,6 @@
+public enum EncryptionType {
+  None,
+  RC4_40,
+  RC4_128,
+  AES_128
+}

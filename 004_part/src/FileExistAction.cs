@@ -1,0 +1,4 @@
+public enum FileExistAction {
+  Overwrite,
+  Fail
+}

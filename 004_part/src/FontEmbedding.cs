@@ -1,0 +1,5 @@
+public enum FontEmbedding {
+  None,
+  Subset,
+  Full
+}

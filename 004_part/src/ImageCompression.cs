@@ -1,0 +1,5 @@
+public enum ImageCompression {
+  None,
+  Zip,
+  Jpeg
+}

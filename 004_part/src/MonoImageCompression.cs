@@ -1,0 +1,5 @@
+public enum MonoImageCompression {
+  None,
+  Zip,
+  CCITTGroup4
+}

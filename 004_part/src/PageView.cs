@@ -1,0 +1,5 @@
+public enum PageView {
+  PageOnly,
+  Bookmarks,
+  Thumbnails
+}

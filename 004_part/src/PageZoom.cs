@@ -1,0 +1,6 @@
+public enum PageZoom {
+  Default,
+  FitPage,
+  FitWidth,
+  ActualSize
+}

@@ -1,0 +1,4 @@
+public enum PdfCompliance {
+  Pdf,
+  PdfA1b
+}

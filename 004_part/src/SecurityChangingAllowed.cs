@@ -1,0 +1,6 @@
+public enum SecurityChangingAllowed {
+  NotAllowed,
+  FillFormsAndSign,
+  CommentFillFormsAndSign,
+  AnyExceptExtractPages
+}

@@ -1,0 +1,5 @@
+public enum SecurityPrintingAllowed {
+  NotAllowed,
+  LowResolution,
+  HighResolution
+}

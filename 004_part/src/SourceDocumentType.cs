@@ -1,0 +1,11 @@
+public enum SourceDocumentType {
+  Unknown,
+  Word,
+  Excel,
+  PowerPoint,
+  Outlook,
+  Html,
+  Image,
+  Visio,
+  Publisher
+}

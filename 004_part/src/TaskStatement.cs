@@ -1,0 +1,5 @@
+public enum TaskStatement {
+  Success,
+  Failure,
+  Cancel
+}

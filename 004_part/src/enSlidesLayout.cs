@@ -1,0 +1,5 @@
+public enum enSlidesLayout {
+  Slides,
+  Notes,
+  Handouts
+}
