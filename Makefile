@@ -17,7 +17,7 @@ stubs/Framework11/libFramework11.so: stubs/Framework11/Framework11.cpp
 	$(CXX) -shared -fPIC -O1 -o $@ $<
 
 test: all
-	MONO_IOMAP=all xvfb-run -a mono $(XUNIT) tests/Welvitor.Tests/bin/Debug/Welvitor.Tests.dll
+	MONO_IOMAP=all xvfb-run -a mono $(XUNIT) tests/Welvitor.Tests/bin/Debug/Welvitor.Tests.dll -noshadow
 
 clean:
 	rm -f $(NATIVE)

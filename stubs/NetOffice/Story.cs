@@ -68,11 +68,26 @@ namespace NetOffice.WordApi
             return Parent != null ? Parent.SectionAt(ParentPosition) : Document.SectionAt(position);
         }
 
+        /// <summary>
+        /// The paragraph holding the position, found by halving (paragraphs are in story order).
+        /// </summary>
         public Paragraph ParagraphAt(int position)
         {
-            foreach (Paragraph paragraph in Paragraphs)
+            int low = 0;
+            int high = Paragraphs.Count - 1;
+            while (low <= high)
             {
-                if (position >= paragraph.Start && position < paragraph.End)
+                int middle = (low + high) / 2;
+                Paragraph paragraph = Paragraphs[middle];
+                if (position < paragraph.Start)
+                {
+                    high = middle - 1;
+                }
+                else if (position >= paragraph.End)
+                {
+                    low = middle + 1;
+                }
+                else
                 {
                     return paragraph;
                 }
@@ -132,7 +147,7 @@ namespace NetOffice.WordApi
     {
         public static void Read(Document document, string path)
         {
-            XmlDocument xml = new XmlDocument();
+            XmlDocument xml = new XmlDocument { PreserveWhitespace = true };
             xml.Load(path);
             XmlElement root = xml.DocumentElement;
 
