@@ -7,7 +7,7 @@ using System;
 class Program {
   class ConsoleProgress : IProgressCallback {
     public override bool Do(uint current, uint lower, uint upper) {
-      Console.WriteLine("Progress: {0} of {1}..{2}", current, lower, upper);
+      Console.WriteLine("Progress: step {0} of {1}..{2}", current, lower, upper);
       return true;
     }
 

@@ -255,14 +255,14 @@ namespace NetOffice.WordApi
                         story.Append(Story.NoteReference.ToString(), elementSize);
                         Story note = new Story(document, footnote ? WdStoryType.wdFootnotesStory : WdStoryType.wdEndnotesStory, story, start);
                         AddParagraph(document, note, element, elementSize);
-                        Note added = new Note(new Range(story, start, start + 1), new Range(note, 0, note.Length - 1));
+                        Range reference = new Range(story, start, start + 1);
                         if (footnote)
                         {
-                            document.FootnoteList.Add(new Footnote(added));
+                            document.FootnoteList.Add(new Footnote(reference, new Range(note, 0, note.Length - 1)));
                         }
                         else
                         {
-                            document.EndnoteList.Add(new Endnote(added));
+                            document.EndnoteList.Add(new Endnote(reference, new Range(note, 0, note.Length - 1)));
                         }
                         break;
                     case "picture":

@@ -807,30 +807,28 @@ namespace NetOffice.WordApi
         public Field this[int index] { get { return Item(index); } }
     }
 
-    internal class Note
+    /// <summary>
+    /// A footnote or an endnote: its reference mark in the text and the note's own text.
+    /// </summary>
+    public abstract class NoteBase
     {
-        public readonly Range Reference;
-        public readonly Range Range;
+        private readonly Range _reference;
+        private readonly Range _range;
 
-        public Note(Range reference, Range range)
+        internal NoteBase(Range reference, Range range)
         {
-            Reference = reference;
-            Range = range;
+            _reference = reference;
+            _range = range;
         }
+
+        public Range Reference { get { return _reference.Duplicate; } }
+
+        public Range Range { get { return _range.Duplicate; } }
     }
 
-    public class Footnote
+    public class Footnote : NoteBase
     {
-        private readonly Note _note;
-
-        internal Footnote(Note note)
-        {
-            _note = note;
-        }
-
-        public Range Reference { get { return _note.Reference.Duplicate; } }
-
-        public Range Range { get { return _note.Range.Duplicate; } }
+        internal Footnote(Range reference, Range range) : base(reference, range) { }
     }
 
     public class Footnotes : ItemList<Footnote>
@@ -840,18 +838,9 @@ namespace NetOffice.WordApi
         public Footnote this[int index] { get { return Item(index); } }
     }
 
-    public class Endnote
+    public class Endnote : NoteBase
     {
-        private readonly Note _note;
-
-        internal Endnote(Note note)
-        {
-            _note = note;
-        }
-
-        public Range Reference { get { return _note.Reference.Duplicate; } }
-
-        public Range Range { get { return _note.Range.Duplicate; } }
+        internal Endnote(Range reference, Range range) : base(reference, range) { }
     }
 
     public class Endnotes : ItemList<Endnote>
