@@ -205,7 +205,7 @@ TaskStatement IConverter::Print() {
 
   std::ofstream out(output.c_str(), std::ios::binary | std::ios::trunc);
   if (!out.write(pdf.data(), pdf.size())) return Failure;
-  if (!Progress(pages, pages)) return Cancel;
+  Progress(pages, pages); // the last step reports the end; nothing is left to cancel
   return Success;
 }
 

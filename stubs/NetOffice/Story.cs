@@ -428,7 +428,6 @@ namespace NetOffice.WordApi
             foreach (KeyValuePair<int, List<Story>> page in notesByPage)
             {
                 float height = 0;
-                List<int[]> lines = new List<int[]>();
                 foreach (Story note in page.Value)
                 {
                     note.Locations = new Location[note.Length];

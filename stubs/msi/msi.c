@@ -81,17 +81,27 @@ static wchar *fromUtf8(const char *s, size_t n) {
 	return b.text;
 }
 
-static void printUtf8(const wchar *s) {
-	for (size_t i = 0; s[i]; i++) {
+/* Writes the UTF-8 form of s into out (size bytes at most, terminated). */
+static void toUtf8(const wchar *s, char *out, size_t size) {
+	size_t n = 0;
+	for (size_t i = 0; s && s[i] && n + 5 < size; i++) {
 		uint32_t cp = s[i];
 		if (cp >= 0xD800 && cp < 0xDC00 && s[i + 1]) { cp = 0x10000 + ((cp - 0xD800) << 10) + (s[i + 1] - 0xDC00); i++; }
-		if (cp < 0x80) putchar(cp);
-		else if (cp < 0x800) { putchar(0xC0 | cp >> 6); putchar(0x80 | (cp & 0x3F)); }
-		else if (cp < 0x10000) { putchar(0xE0 | cp >> 12); putchar(0x80 | (cp >> 6 & 0x3F)); putchar(0x80 | (cp & 0x3F)); }
-		else { putchar(0xF0 | cp >> 18); putchar(0x80 | (cp >> 12 & 0x3F)); putchar(0x80 | (cp >> 6 & 0x3F)); putchar(0x80 | (cp & 0x3F)); }
+		if (cp < 0x80) out[n++] = (char)cp;
+		else if (cp < 0x800) { out[n++] = (char)(0xC0 | cp >> 6); out[n++] = (char)(0x80 | (cp & 0x3F)); }
+		else if (cp < 0x10000) { out[n++] = (char)(0xE0 | cp >> 12); out[n++] = (char)(0x80 | (cp >> 6 & 0x3F)); out[n++] = (char)(0x80 | (cp & 0x3F)); }
+		else { out[n++] = (char)(0xF0 | cp >> 18); out[n++] = (char)(0x80 | (cp >> 12 & 0x3F)); out[n++] = (char)(0x80 | (cp >> 6 & 0x3F)); out[n++] = (char)(0x80 | (cp & 0x3F)); }
 	}
-	putchar('\n');
+	out[n] = 0;
+}
+
+static void printUtf8(const wchar *s) {
+	size_t size = wlen(s) * 4 + 6;
+	char *text = malloc(size);
+	toUtf8(s, text, size);
+	puts(text);
 	fflush(stdout);
+	free(text);
 }
 
 static int newHandle(int kind, void *object) {
@@ -125,10 +135,8 @@ static void setProperty(Session *session, const wchar *name, const wchar *value)
 unsigned int MsiOpenPackageExW(const wchar *szPackagePath, unsigned int dwOptions, int *hProduct)
 {
 	char path[4096];
-	size_t n = 0;
 	(void)dwOptions;
-	for (; szPackagePath && szPackagePath[n] && n < sizeof path - 1; n++) path[n] = (char)szPackagePath[n];
-	path[n] = 0;
+	toUtf8(szPackagePath, path, sizeof path);
 	FILE *file = fopen(path, "r");
 	if (!file) return ERROR_INSTALL_PACKAGE_OPEN_FAILED;
 
