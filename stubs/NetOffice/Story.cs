@@ -197,7 +197,7 @@ namespace NetOffice.WordApi
                 document.StyleList.Add(new Style(styleName, WdOutlineLevel.wdOutlineLevelBodyText));
             }
 
-            Paragraph paragraph = new Paragraph(document, story, story.Length)
+            Paragraph paragraph = new Paragraph(story, story.Length)
             {
                 StyleName = styleName,
                 ListString = element.GetAttribute("list"),
@@ -325,10 +325,6 @@ namespace NetOffice.WordApi
             Layout layout = new Layout(document);
             Story main = document.Main;
             main.Locations = new Location[main.Length];
-            foreach (Story code in document.CodeStories)
-            {
-                code.Locations = new Location[code.Length];
-            }
 
             foreach (Section section in document.SectionList)
             {
@@ -357,6 +353,7 @@ namespace NetOffice.WordApi
 
             foreach (Story code in document.CodeStories)
             {
+                code.Locations = new Location[code.Length];
                 for (int i = 0; i < code.Length; i++)
                 {
                     code.Locations[i] = main.Locate(code.ParentPosition);

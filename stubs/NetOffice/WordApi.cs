@@ -394,8 +394,6 @@ namespace NetOffice.WordApi
 
         internal Story Story { get { return _story; } }
 
-        internal int StartPosition { get { return _start; } }
-
         internal int EndPosition { get { return _end; } }
 
         public Range Range { get { return new Range(_story, _start, _end); } }
@@ -407,8 +405,8 @@ namespace NetOffice.WordApi
         /// </summary>
         public Range GoTo(object what, object which)
         {
-            Story main = _application.ActiveDocument.Main;
-            SetRange(main, main.Document.SectionList[0].Start, main.Document.SectionList[0].Start);
+            Document document = _application.ActiveDocument;
+            SetRange(document.Main, document.SectionList[0].Start, document.SectionList[0].Start);
             return Range;
         }
 
@@ -515,7 +513,6 @@ namespace NetOffice.WordApi
 
     public class Paragraph
     {
-        internal readonly Document Document;
         internal readonly Story Story;
         internal readonly int Start;
         internal int End;
@@ -523,16 +520,15 @@ namespace NetOffice.WordApi
         internal string ListString;
         internal float Exact;
 
-        internal Paragraph(Document document, Story story, int start)
+        internal Paragraph(Story story, int start)
         {
-            Document = document;
             Story = story;
             Start = start;
         }
 
         public WdOutlineLevel OutlineLevel
         {
-            get { return Document.FindStyle(StyleName).ParagraphFormat.OutlineLevel; }
+            get { return Story.Document.FindStyle(StyleName).ParagraphFormat.OutlineLevel; }
         }
 
         public WdLineSpacing LineSpacingRule

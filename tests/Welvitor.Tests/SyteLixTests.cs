@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Microsoft.Deployment.WindowsInstaller;
 using Microsoft.Win32;
 using SyteLix;
@@ -20,7 +21,7 @@ namespace Welvitor.Tests
         private readonly List<string> _messages = new List<string>();
         private readonly List<string> _registryKeys = new List<string>();
         private Func<InstallMessage, MessageResult> _answer = type => MessageResult.None;
-        private System.Diagnostics.Process _running;
+        private Process _running;
 
         public SyteLixTests()
         {
@@ -65,11 +66,11 @@ namespace Welvitor.Tests
         {
             string program = Path.Combine(_folder, ProcessName);
             File.Copy("/bin/sleep", program);
-            System.Diagnostics.Process.Start("chmod", "+x " + program).WaitForExit();
-            _running = System.Diagnostics.Process.Start(program, "300");
-            while (System.Diagnostics.Process.GetProcessesByName(ProcessName).Length == 0)
+            Process.Start("chmod", "+x " + program).WaitForExit();
+            _running = Process.Start(program, "300");
+            while (Process.GetProcessesByName(ProcessName).Length == 0)
             {
-                System.Threading.Thread.Sleep(20);
+                Thread.Sleep(20);
             }
         }
 
