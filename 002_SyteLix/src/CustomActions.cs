@@ -253,9 +253,12 @@ namespace SyteLix
 					{
 						// If the key is missing, rk is null and GetSubKeyNames throws; the inner
 						// catch turns that into Success so the install goes on.
-						RegistryKey rk = rKey.OpenSubKey("SOFTWARE\\Classes\\Installer" + 
-							"\\Dependencies\\" + upgradeCode + "\\Dependents");
-						string[] subKeys = rk.GetSubKeyNames();
+						string[] subKeys;
+						using (RegistryKey rk = rKey.OpenSubKey("SOFTWARE\\Classes\\Installer" + 
+							"\\Dependencies\\" + upgradeCode + "\\Dependents"))
+						{
+							subKeys = rk.GetSubKeyNames();
+						}
 						if (subKeys.Length == 0)
 						{
 							session.Log("CA RemoveBurnInstaller: GUID=0");
@@ -353,10 +356,12 @@ namespace SyteLix
 			{
 				String result;
 				RegistryKey rKey = Registry.LocalMachine;
-				RegistryKey rKey2 = rKey.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\App Paths\\Winword.exe");
-				// The default value of the App Paths key holds the full path to Winword.exe; if
-				// the key is missing this throws.
-				result = rKey2.GetValue(null).ToString();
+				using (RegistryKey rKey2 = rKey.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\App Paths\\Winword.exe"))
+				{
+					// The default value of the App Paths key holds the full path to Winword.exe; if
+					// the key is missing this throws.
+					result = rKey2.GetValue(null).ToString();
+				}
 
 				if (!string.IsNullOrEmpty(result))
 				{

@@ -101,15 +101,15 @@ namespace SyteLix
 				// These answers mean the user wants to try again, so the check runs again and may
 				// show the dialog again until the processes close or the user picks another
 				// answer.
-				if (retResult == MessageResult.Ignore || retResult == MessageResult.Retry || retResult == MessageResult.OK) 
+				if (retResult == MessageResult.Retry || retResult == MessageResult.OK) 
 				{
-					_lSession.Log("CA CloseApplications: FilesInUse dlg (Ignore, Retry, OK) return:" + retResult);
+					_lSession.Log("CA CloseApplications: FilesInUse dlg (Retry, OK) return:" + retResult);
 					return ProcIsRunning(false);
 				}
                 else
                 {
-                    // Any other answer, such as Ignore on some dialogs being mapped elsewhere or
-                    // No, lets setup continue with the processes still running.
+                    // Any other answer, such as Ignore or No, lets setup continue with the
+                    // processes still running.
                     return ActionResult.Success;
                 }
 			} 
@@ -117,6 +117,10 @@ namespace SyteLix
 			{
 				_lSession.Log("CA CloseApplications: Installation canceled - Exception:" + e.Message);
                 return ActionResult.Failure;
+			}
+			finally
+			{
+				dialogRecord.Close();
 			}
 		}
 	}

@@ -88,6 +88,10 @@ namespace SyteLix
 				_lSession.Log("CA CloseWelvitor: InstallerException:" + e.ErrorCode + ":" + e.Message + ":" + e + ":" + e.Data);
 				return false;
 			}
+			finally
+			{
+				dialogRecord.Close();
+			}
 		}
 	}
 }

@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Welvitor.OfficeAddin.Processing;
+using Welvitor.OfficeAddin.Processing.Containers;
 using Xunit;
 using WordApplication = NetOffice.WordApi.Application;
 
@@ -78,6 +79,12 @@ namespace Welvitor.Tests
             Assert.Equal("2", Attribute(chapter, "Bookmark[2]/Destination", "Page"));
             // The paragraph mark after the page break takes the first line of page 2.
             Assert.Equal("706.8", Attribute(chapter, "Bookmark[2]/Destination", "Top"));
+
+            // A level-1 style that Word lists after Heading 3, and no level 2 between them.
+            word = OpenWord("<style name='Part' outline='1'/><section><p style='Part'>Part</p><p style='Heading 3'>Deep</p></section>");
+            xml = Extract(word);
+            Assert.Equal("Part", Attribute(xml, "/Root/Bookmarks/Bookmark", "Description"));
+            Assert.Equal("Deep", Attribute(xml, "/Root/Bookmarks/Bookmark/Bookmark", "Description"));
         }
 
         [Fact]
@@ -122,6 +129,23 @@ namespace Welvitor.Tests
         }
 
         [Fact]
+        public void ACopiedLinkKeepsItsPageAndBookmarkTarget()
+        {
+            HyperlinkInformation link = new HyperlinkInformation
+            {
+                IsBookmarkTarget = true, Page = { Value = 2 }, Description = { Value = "" },
+                Left = { Value = 0 }, Top = { Value = 0 }, Right = { Value = 0 }, Bottom = { Value = 0 },
+                Destination = { Page = { Value = 3 }, Left = { Value = 0 }, Top = { Value = 0 } }
+            };
+            XmlDocument xml = new XmlDocument();
+            xml.LoadXml("<Root><Pages/></Root>");
+
+            link.Clone().AddToXml(xml, (XmlElement)xml.SelectSingleNode("/Root/Pages"));
+
+            Assert.Equal("3", Attribute(xml, "/Root/Pages/Page[@Value='2']/Hyperlink/Destination", "Page"));
+        }
+
+        [Fact]
         public void ReferenceFieldsLinkToTheirBookmark()
         {
             WordApplication word = OpenWord(
@@ -137,6 +161,12 @@ namespace Welvitor.Tests
             Assert.Equal("2", Attribute(links[0], "Destination", "Page"));
             Assert.Equal("706.8", Attribute(links[0], "Destination", "Top"));
             Assert.Equal("94", links[0].Attributes["Left"].Value);
+
+            // A text box read before the fields on a page of another height.
+            word = OpenWord("<section><p>Anchor<textbox left='200' top='10' width='100' height='40'><p>Box</p></textbox></p></section>" +
+                "<section height='600'><p><bookmark name='Mark'>Mark</bookmark> <field code=' REF Mark \\h '>Mark</field></p></section>");
+            xml = Extract(word, false, true);
+            Assert.Equal("528", Attribute(xml, "/Root/Pages/Page/Hyperlink", "Top"));
         }
 
         [Theory]

@@ -106,11 +106,16 @@ namespace Welvitor.Tests
         }
 
         [Fact]
-        public void ClosePromptShowsFilesInUseUntilTheProcessEnds()
+        public void ClosePromptShowsFilesInUseUntilTheProcessEndsOrIsIgnored()
         {
             StartProcess();
             using (Session session = OpenPackage("ProductName=Welvitor", "CloseProcess=other," + ProcessName, "CloseProcessName=Other,Test Timer"))
             {
+                _answer = type => _messages.Count == 1 ? MessageResult.Ignore : MessageResult.Cancel;
+                Assert.Equal(ActionResult.Success, CustomActions.ClosePrompt(session));
+                Assert.Single(_messages);
+                _messages.Clear();
+
                 _answer = type => { EndProcess(); return MessageResult.Retry; };
                 Assert.Equal(ActionResult.Success, CustomActions.ClosePrompt(session));
                 Assert.Equal(new[] { "FilesInUse: 1: " + ProcessName + " 2: Test Timer (" + ProcessName + ".exe)" }, _messages);

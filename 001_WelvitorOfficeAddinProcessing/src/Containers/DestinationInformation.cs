@@ -21,8 +21,9 @@ namespace Welvitor.OfficeAddin.Processing.Containers
         private DestinationInformation(DestinationInformation destinationInformation) : base(destinationInformation)
         {
             // The ZoomAction pair is cloned so that changing the copy leaves the original
-            // unchanged; Left and Top are cloned by the base constructor.
+            // unchanged; Page, Left and Top are cloned by the base constructor.
             _zoomAction = destinationInformation._zoomAction.Clone();
+            BookmarkNameId = destinationInformation.BookmarkNameId;
         }
 
         /// <summary>

@@ -58,6 +58,8 @@ namespace Welvitor.OfficeAddin.Processing.Containers
             _colorAnchor = hyperlinkInformation._colorAnchor.Clone();
             _description = hyperlinkInformation._description.Clone();
             _destinationInformation = hyperlinkInformation._destinationInformation.Clone();
+            IsBookmarkTarget = hyperlinkInformation.IsBookmarkTarget;
+            NoteType = hyperlinkInformation.NoteType;
         }
         #endregion
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using Welvitor.OfficeAddin.Net.Common;
@@ -196,8 +197,8 @@ namespace Welvitor.OfficeAddin.Processing.Word
 
                         var noteType = endnotes.Location ==
                                        WdEndnoteLocation.wdEndOfSection
-                                           ? NoteType.EndNote
-                                           : NoteType.EndNoteSection;
+                                           ? NoteType.EndNoteSection
+                                           : NoteType.EndNoteDocument;
 
                         var hyperlinkInformation = new HyperlinkInformation
                         {
@@ -381,8 +382,12 @@ namespace Welvitor.OfficeAddin.Processing.Word
                 var bookmarksCount = bookmarks.Count;
                 for (int i = 1; i <= bookmarksCount; i++)
                 {
-                    // Returning here skips restoring ShowHidden and the final progress report.
-                    if (NeedToStop()) return;
+                    // Returning here puts ShowHidden back but skips the final progress report.
+                    if (NeedToStop())
+                    {
+                        bookmarks.ShowHidden = showHidden;
+                        return;
+                    }
                     try
                     {
                         var bookmark = bookmarks[i];
@@ -622,9 +627,8 @@ namespace Welvitor.OfficeAddin.Processing.Word
         }
 
         /// <summary>
-        /// Only body links, inline shapes and text boxes are gathered. _context is left as the last
-        /// TextBoxContext afterwards, which later PageHeight calls (reference fields, notes) then
-        /// use.
+        /// Only body links, inline shapes and text boxes are gathered. _context is a body context
+        /// again afterwards, so later PageHeight calls (reference fields, notes) measure the body.
         /// </summary>
         private void CollectHyperlinks()
         {
@@ -685,6 +689,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
             {
                 Logger.Log(Level.Error, "DocumentHandler.CollectShapeTextRangeHyperlink, Exception: {0}", e.ToString());
             }
+            _context = new SimpleContext();
         }
 
         /// <summary>
@@ -1333,9 +1338,9 @@ namespace Welvitor.OfficeAddin.Processing.Word
 
         /// <summary>
         /// For each heading style, every paragraph with that style is found from the start of the
-        /// document and recorded as an outline entry, grouped by level. _indexToLevelDictionary
-        /// records the order in which levels first appear; BookmarkRelationsProcessing relies on
-        /// that order matching top-down nesting.
+        /// document and recorded as an outline entry, grouped by level. Styles are searched by
+        /// level, so _indexToLevelDictionary records levels from the highest down, the top-down
+        /// nesting that BookmarkRelationsProcessing relies on.
         /// </summary>
         private void ConvertHeadings()
         {
@@ -1350,7 +1355,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                 var styleTypeIndex = 1;
                 var lastUsedMarkIndex = 1;
                 _progressForm.BgWorker.ReportProgress(0);
-                foreach (var styleNameAndLevel in stylesDictionary)
+                foreach (var styleNameAndLevel in stylesDictionary.OrderBy(style => style.Value))
                 {
                     if (NeedToStop()) return;
                     _progressForm.SetText(Strings.PPDlg_ConvertHeading + " " + styleNameAndLevel.Key);
@@ -1579,9 +1584,9 @@ namespace Welvitor.OfficeAddin.Processing.Word
         /// <summary>
         /// Walks both lists backwards. A child with no parent yet takes the latest parent that
         /// comes before it: an earlier page, or the same page with a greater Top, which in
-        /// bottom-origin terms means higher on the page. Only direct level steps (parent level plus
-        /// one) are linked, so an entry skipping a level stays unattached. Coordinates are
-        /// truncated to whole points before comparing.
+        /// bottom-origin terms means higher on the page. A parent of any higher level is linked, so
+        /// an entry skipping a level still nests. Coordinates are truncated to whole points before
+        /// comparing.
         /// </summary>
         private void FindRelations(List<BookmarkInformation> parentLevelItems, List<BookmarkInformation> childLevelItems)
         {
@@ -1596,7 +1601,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                     var bookmarkChild = childLevelItems[child];
                     if (bookmarkChild.HasParent()) continue;
                     var levelChild = bookmarkChild.Level;
-                    if (levelParent != levelChild - 1) continue;
+                    if (levelParent >= levelChild) continue;
                     var pageChild = Convert.ToInt32(bookmarkChild.Destination.Page.Value);
                     var topChild = Convert.ToInt32(bookmarkChild.Destination.Top.Value);
                     if (pageParent == pageChild)

@@ -28,6 +28,7 @@ namespace Welvitor.OfficeAddin.Processing.Containers
     private DestinationInformation (DestinationInformation destinationInformation) : base (destinationInformation)
     {
       _zoomAction = destinationInformation._zoomAction.Clone ();
+      BookmarkNameId = destinationInformation.BookmarkNameId;
     }
 
     #endregion

@@ -42,6 +42,8 @@ namespace Welvitor.OfficeAddin.Processing.Containers
       _address = hyperlinkInformation._address.Clone ();
       _colorAnchor = hyperlinkInformation._colorAnchor.Clone ();
       _description = hyperlinkInformation._description.Clone ();
+      IsBookmarkTarget = hyperlinkInformation.IsBookmarkTarget;
+      NoteType = hyperlinkInformation.NoteType;
       // The destination is cloned as well, so the copy can be retargeted on its own.
       _destinationInformation = hyperlinkInformation._destinationInformation.Clone ();
     }

@@ -12,6 +12,7 @@ using NetOffice.OfficeApi;
 using NetOffice.OfficeApi.Enums;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using WordApi = NetOffice.WordApi;
@@ -735,7 +736,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                 bookmarks = _document.Bookmarks;
                 useShowHidden = bookmarks.ShowHidden;
                 // Hidden bookmarks are shown so that the Count and the index cover them; the old
-                // setting is put back below, even on failure.
+                // setting is put back below, even on failure or cancel.
                 bookmarks.ShowHidden = true;
 
                 int bookmarksCount = bookmarks.Count;
@@ -744,6 +745,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                 {
                     if (NeedToStop())
                     {
+                        bookmarks.ShowHidden = useShowHidden;
                         return;
                     }
 
@@ -1093,6 +1095,9 @@ namespace Welvitor.OfficeAddin.Processing.Word
             {
                 Tracer.Instance.TraceWL3("DocumentHandler.CollectShapeTextRangeHyperlink, Exception: {0}", e.ToString());
             }
+
+            // Later passes measure body ranges again, not the last text box's page.
+            _context = new SimpleContext();
         }
 
 
@@ -1478,7 +1483,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
 
                 _progressForm.BgWorker.ReportProgress(0);
 
-                foreach (KeyValuePair<string, int> currStyle in styles)
+                foreach (KeyValuePair<string, int> currStyle in styles.OrderBy(style => style.Value))
                 {
                     if (NeedToStop())
                     {
@@ -1635,8 +1640,9 @@ namespace Welvitor.OfficeAddin.Processing.Word
                                         bookmarkInformation.Destination.Left.Value = headingLeftBound;
 
                                         // The first time a level is seen, it gets the next order
-                                        // number, so _indexToLevelDictionary maps 1, 2, 3 onward
-                                        // to levels in the order styles produced them.
+                                        // number; styles are searched by level, so
+                                        // _indexToLevelDictionary maps 1, 2, 3 onward to levels
+                                        // from the highest down.
                                         if (!_fullBookmarkDictionary.ContainsKey(bookmarkInformation.Level))
                                         {
                                             if (!_indexToLevelDictionary.ContainsKey(indexesLevelMapper))
@@ -1749,9 +1755,9 @@ namespace Welvitor.OfficeAddin.Processing.Word
 
                     int childLevel = childBookmarkInformation.Level;
 
-                    // Only a child exactly one level deeper can be attached; others at that index
-                    // stay without a parent.
-                    if (parentLevel != childLevel - 1)
+                    // A child is attached to a parent of a higher level, also when the levels
+                    // between them are not used.
+                    if (parentLevel >= childLevel)
                     {
                         continue;
                     }

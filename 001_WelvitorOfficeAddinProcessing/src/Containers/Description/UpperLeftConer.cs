@@ -6,11 +6,12 @@ namespace Welvitor.OfficeAddin.Processing.Containers.Description
     public class UpperLeftConer : ObjectPage
     {
         /// <summary>
-        /// Page is not copied here, so the new object starts with its own empty Page pair.
+        /// Page is cloned here too, so the copy keeps the page of its source.
         /// </summary>
         protected UpperLeftConer(UpperLeftConer upperLeftConer)
         {
             // Cloned so that copies never share these pairs.
+            Page = upperLeftConer.Page.Clone();
             _left = upperLeftConer._left.Clone();
             _top = upperLeftConer._top.Clone();
         }

@@ -17,11 +17,12 @@ namespace Welvitor.OfficeAddin.Processing.Containers.Description
     #region Constructor
 
     /// <summary>
-    /// Copy constructor: clones each Pair so the copy can change its values without touching the
-    /// source object's pairs.
+    /// Copy constructor: clones each Pair, the page included, so the copy can change its values
+    /// without touching the source object's pairs.
     /// </summary>
     protected UpperLeftConer (UpperLeftConer upperLeftConer)
     {
+      Page = upperLeftConer.Page.Clone ();
       _left = upperLeftConer._left.Clone ();
       _top = upperLeftConer._top.Clone ();
     }
