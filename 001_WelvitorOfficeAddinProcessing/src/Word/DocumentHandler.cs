@@ -23,7 +23,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
         private readonly bool _detectActiveElements = true;
         private readonly List<WdHeaderFooterIndex> _headerIndices = new List<WdHeaderFooterIndex>();
         private readonly List<WdHeaderFooterIndex> _footerIndices = new List<WdHeaderFooterIndex>();
-        private readonly List<HyperlinkInformation> _hyperlincCollection = new List<HyperlinkInformation>();
+        private readonly List<HyperlinkInformation> _hyperlinkCollection = new List<HyperlinkInformation>();
         private readonly Dictionary<string, DestinationInformation> _wordBookmarkCollection = new Dictionary<string, DestinationInformation>();
         private readonly bool _convertHeadingsToBookmarks = true;
         private IContext _context;
@@ -144,19 +144,19 @@ namespace Welvitor.OfficeAddin.Processing.Word
 
                         hyperlinkInformation.Destination.Page.Value = footnotePageNumberTemp;
 
-                        var footnoteRangeInformationHorizontalPositionRelativeToTextBoundary =
+                        var footnoteRangeInformationHorizontalPositionRelativeToPage =
                             footnoteRange.Information(WdInformation.wdHorizontalPositionRelativeToPage);
 
-                        var footnoteRangeInformationVerticalPositionRelativeToTextBoundary =
+                        var footnoteRangeInformationVerticalPositionRelativeToPage =
                             footnoteRange.Information(
                                                   WdInformation
                                                       .wdVerticalPositionRelativeToPage);
                         var pageHeight = PageHeight(footnoteReferenceRange);
-                        hyperlinkInformation.Destination.Top.Value = pageHeight - Convert.ToSingle(footnoteRangeInformationVerticalPositionRelativeToTextBoundary);
+                        hyperlinkInformation.Destination.Top.Value = pageHeight - Convert.ToSingle(footnoteRangeInformationVerticalPositionRelativeToPage);
 
-                        hyperlinkInformation.Destination.Left.Value = footnoteRangeInformationHorizontalPositionRelativeToTextBoundary;
+                        hyperlinkInformation.Destination.Left.Value = footnoteRangeInformationHorizontalPositionRelativeToPage;
 
-                        _hyperlincCollection.Add(hyperlinkInformation);
+                        _hyperlinkCollection.Add(hyperlinkInformation);
                     }
                     catch (Exception e)
                     {
@@ -213,10 +213,10 @@ namespace Welvitor.OfficeAddin.Processing.Word
 
                         var endnoteRange = endnote.Range;
 
-                        var endnoteRangeInformationHorizontalPositionRelativeToTextBoundary =
+                        var endnoteRangeInformationHorizontalPositionRelativeToPage =
                            endnoteRange.Information(WdInformation.wdHorizontalPositionRelativeToPage);
 
-                        var endnoteRangeInformationVerticalPositionRelativeToTextBoundary =
+                        var endnoteRangeInformationVerticalPositionRelativeToPage =
                            endnoteRange.Information(
                                                  WdInformation
                                                         .wdVerticalPositionRelativeToPage);
@@ -254,11 +254,11 @@ namespace Welvitor.OfficeAddin.Processing.Word
                         }
 
                         hyperlinkInformation.Destination.Page.Value = pageNumber;
-                        hyperlinkInformation.Destination.Top.Value = pageHeight - Convert.ToSingle(endnoteRangeInformationVerticalPositionRelativeToTextBoundary);
+                        hyperlinkInformation.Destination.Top.Value = pageHeight - Convert.ToSingle(endnoteRangeInformationVerticalPositionRelativeToPage);
 
-                        hyperlinkInformation.Destination.Left.Value = endnoteRangeInformationHorizontalPositionRelativeToTextBoundary;
+                        hyperlinkInformation.Destination.Left.Value = endnoteRangeInformationHorizontalPositionRelativeToPage;
 
-                        _hyperlincCollection.Add(hyperlinkInformation);
+                        _hyperlinkCollection.Add(hyperlinkInformation);
 
 
                     }
@@ -339,7 +339,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                                     FillDestination(hyperlinkInformation);
 
                                     UpdateTextBounds(fieldResult, hyperlinkInformation);
-                                    _hyperlincCollection.Add(hyperlinkInformation);
+                                    _hyperlinkCollection.Add(hyperlinkInformation);
                                 }
                                 break;
                             default:
@@ -730,7 +730,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                         hyperlinkInformation.Description.Value = hyperlink.ScreenTip;
                         UpdateInlineShapeBounds(inlineShape, hyperlinkInformation);
 
-                        _hyperlincCollection.Add(hyperlinkInformation);
+                        _hyperlinkCollection.Add(hyperlinkInformation);
                     }
                     catch (Exception e)
                     {
@@ -845,9 +845,9 @@ namespace Welvitor.OfficeAddin.Processing.Word
                         {
                             var headerFooterContext = _context as HeaderFooterContext;
                             var headerFooterType = headerFooterContext.HeaderFooterType;
-                            var sectionSorHeaderFooterStartPage =
+                            var sectionHeaderFooterStartPage =
                                 Convert.ToInt32(headerFooterContext.StartPageNumber);
-                            var sectionSorHeaderFooterEndPage = Convert.ToInt32(headerFooterContext.EndPageNumber);
+                            var sectionHeaderFooterEndPage = Convert.ToInt32(headerFooterContext.EndPageNumber);
                             var hyperlinkPageNumber = Convert.ToInt32(hyperlinkInformation.Page.Value);
 
                             switch (headerFooterType)
@@ -864,20 +864,20 @@ namespace Welvitor.OfficeAddin.Processing.Word
                                     if (headerFooterContext.IsHeaderExist(WdHeaderFooterIndex.wdHeaderFooterEvenPages) &&
                                         headerFooterContext.IsFooterExist(WdHeaderFooterIndex.wdHeaderFooterEvenPages))
                                     {
-                                        for (int j = hyperlinkPageNumber + 2; j <= sectionSorHeaderFooterEndPage; j += 2)
+                                        for (int j = hyperlinkPageNumber + 2; j <= sectionHeaderFooterEndPage; j += 2)
                                         {
                                             var hyperlinkInformationTemp = hyperlinkInformation.Clone();
                                             hyperlinkInformationTemp.Page.Value = j;
-                                            _hyperlincCollection.Add(hyperlinkInformationTemp);
+                                            _hyperlinkCollection.Add(hyperlinkInformationTemp);
                                         }
                                     }
                                     else
                                     {
-                                        for (int j = hyperlinkPageNumber + 1; j <= sectionSorHeaderFooterEndPage; j += 1)
+                                        for (int j = hyperlinkPageNumber + 1; j <= sectionHeaderFooterEndPage; j += 1)
                                         {
                                             var hyperlinkInformationTemp = hyperlinkInformation.Clone();
                                             hyperlinkInformationTemp.Page.Value = j;
-                                            _hyperlincCollection.Add(hyperlinkInformationTemp);
+                                            _hyperlinkCollection.Add(hyperlinkInformationTemp);
                                         }
                                     }
 
@@ -904,11 +904,11 @@ namespace Welvitor.OfficeAddin.Processing.Word
                                         hyperlinkPageNumber = hyperlinkPageNumber + 1;
                                         hyperlinkInformation.Page.Value = hyperlinkPageNumber;
                                     }
-                                    for (int j = hyperlinkPageNumber + 2; j <= sectionSorHeaderFooterEndPage; j += 2)
+                                    for (int j = hyperlinkPageNumber + 2; j <= sectionHeaderFooterEndPage; j += 2)
                                     {
                                         var hyperlinkInformationTemp = hyperlinkInformation.Clone();
                                         hyperlinkInformationTemp.Page.Value = j;
-                                        _hyperlincCollection.Add(hyperlinkInformationTemp);
+                                        _hyperlinkCollection.Add(hyperlinkInformationTemp);
                                     }
                                     break;
 
@@ -919,7 +919,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
 
                         if (!skipBookmarkPageForFirst)
                         {
-                            _hyperlincCollection.Add(hyperlinkInformation);
+                            _hyperlinkCollection.Add(hyperlinkInformation);
                         }
                     }
                     catch (Exception e)
@@ -993,7 +993,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                     xmlDataWriter.AddBookmarkTree(_topLevelBookmarkInformations);
                 }
 
-                foreach (var hyperlinkInformation in _hyperlincCollection)
+                foreach (var hyperlinkInformation in _hyperlinkCollection)
                 {
                     xmlDataWriter.AddHyperlinkItem(hyperlinkInformation);
                 }
@@ -1126,9 +1126,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
         {
             if (range.Frames.Count > 0)
             {
-                var sectionCount = range.Sections.Count;
-                var pageHeightTemp = range.Sections[1].PageSetup.PageHeight;
-                pageHeight = pageHeightTemp;
+                pageHeight = range.Sections[1].PageSetup.PageHeight;
                 return true;
             }
             pageHeight = 0;
@@ -1202,7 +1200,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
             textBounds.Height = y2 - y1;
             textBounds.Width = x2 - x1;
 
-            var fontSize = GeMaxFontSize(range);
+            var fontSize = GetMaxFontSize(range);
 
             // When no uniform size is found even by the word and character scan, the value stays
             // undefined and no padding is added, so the box keeps its zero or line-to-line height.
@@ -1220,7 +1218,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
         /// Font.Size returns wdUndefined when the range mixes sizes; only then does the slower
         /// per-word scan run, which is why uniform ranges stay cheap to measure.
         /// </summary>
-        private static float GeMaxFontSize(Range range)
+        private static float GetMaxFontSize(Range range)
         {
             var font = range.Font;
             float rangeFontSize = font.Size;

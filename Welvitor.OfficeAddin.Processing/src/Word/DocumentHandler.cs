@@ -22,7 +22,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
     public class DocumentHandler
     {
         private readonly Document _document;
-        private readonly List<HyperlinkInformation> _hyperlincCollection = new List<HyperlinkInformation>();
+        private readonly List<HyperlinkInformation> _hyperlinkCollection = new List<HyperlinkInformation>();
 
         private readonly Dictionary<string, DestinationInformation> _wordBookmarkCollection =
             new Dictionary<string, DestinationInformation>();
@@ -131,7 +131,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                     xmlDataWriter.AddBookmarkTree(_topLevelBookmarkInformations);
                 }
 
-                foreach (HyperlinkInformation hyperlinkInformation in _hyperlincCollection)
+                foreach (HyperlinkInformation hyperlinkInformation in _hyperlinkCollection)
                 {
                     xmlDataWriter.AddHyperlinkItem(hyperlinkInformation);
                 }
@@ -283,8 +283,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
             {
                 Sections sections = range.Sections;
 
-                int count = sections.Count;
-                Section topFrameSection = range.Sections[1];
+                Section topFrameSection = sections[1];
                 PageSetup topFramePageSetup = topFrameSection.PageSetup;
                 pageHeight = topFramePageSetup.PageHeight;
 
@@ -317,13 +316,13 @@ namespace Welvitor.OfficeAddin.Processing.Word
 
             for (int index = 1; index <= paragraphsCount; ++index)
             {
-                Paragraph paragragh = paragraphs[index];
-                WdLineSpacing spacing = paragragh.LineSpacingRule;
+                Paragraph paragraph = paragraphs[index];
+                WdLineSpacing spacing = paragraph.LineSpacingRule;
 
                 if (spacing == WdLineSpacing.wdLineSpaceExactly ||
                     spacing == WdLineSpacing.wdLineSpaceAtLeast)
                 {
-                    float lineSpacing = paragragh.LineSpacing;
+                    float lineSpacing = paragraph.LineSpacing;
 
                     if (fontSize < lineSpacing)
                     {
@@ -359,7 +358,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
             rangeBound.Height = yEnd - yStart;
             rangeBound.Width = xEnd - xStart;
 
-            float fontSize = GeMaxFontSize(range);
+            float fontSize = GetMaxFontSize(range);
             // wdUndefined means the font size is mixed and could not be found, so no line height
             // is added.
             if (fontSize != Convert.ToSingle(WdConstants.wdUndefined))
@@ -373,7 +372,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
             return rangeBound;
         }
 
-        private static float GeMaxFontSize(Range range)
+        private static float GetMaxFontSize(Range range)
         {
             Font font = range.Font;
             float fontSize = font.Size;
@@ -501,7 +500,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                         hyperlinkInformation.Destination.Top.Value = pageHeight - Convert.ToSingle(yPos);
                         hyperlinkInformation.Destination.Left.Value = xPos;
 
-                        _hyperlincCollection.Add(hyperlinkInformation);
+                        _hyperlinkCollection.Add(hyperlinkInformation);
                     }
                     catch (Exception e)
                     {
@@ -616,7 +615,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                         hyperlinkInformation.Destination.Top.Value = pageHeight - Convert.ToSingle(yPos);
                         hyperlinkInformation.Destination.Left.Value = xPos;
 
-                        _hyperlincCollection.Add(hyperlinkInformation);
+                        _hyperlinkCollection.Add(hyperlinkInformation);
 
                     }
                     catch (Exception e)
@@ -698,7 +697,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                             FillDestination(hyperlinkInformation);
 
                             UpdateTextBounds(fieldResultRange, hyperlinkInformation);
-                            _hyperlincCollection.Add(hyperlinkInformation);
+                            _hyperlinkCollection.Add(hyperlinkInformation);
                         }
 
                     }
@@ -860,7 +859,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
             bool isExists = true;
             try
             {
-                Range wdStoryType = storyRanges[type];
+                Range storyRange = storyRanges[type];
             }
             catch
             {
@@ -1143,7 +1142,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
 
                         UpdateInlineShapeBounds(inlineShape, inlineShapeHyperlinkInformation);
 
-                        _hyperlincCollection.Add(inlineShapeHyperlinkInformation);
+                        _hyperlinkCollection.Add(inlineShapeHyperlinkInformation);
                     }
                     catch (Exception e)
                     {
@@ -1233,15 +1232,15 @@ namespace Welvitor.OfficeAddin.Processing.Word
                             Selection selection = _wordApplication.Selection;
                             Range shapeRange = selection.Range;
 
-                            InlineShapes range = shapeRange.InlineShapes;
+                            InlineShapes inlineShapes = shapeRange.InlineShapes;
                             // A shape that turns into inline shapes is handled by the inline-shape
                             // pass; inside text boxes that pass is run here because no other one
                             // covers them.
-                            if (range.Count != 0)
+                            if (inlineShapes.Count != 0)
                             {
                                 if (_context != null && _context.Type == ContextType.TextBox)
                                 {
-                                    CollectInlineShapesHyperlink(range);
+                                    CollectInlineShapesHyperlink(inlineShapes);
                                 }
 
                                 continue;
@@ -1303,28 +1302,28 @@ namespace Welvitor.OfficeAddin.Processing.Word
                                                      currentPage <= endHyperlinkPage;
                                                      currentPage += 2)
                                                 {
-                                                    HyperlinkInformation hyperlinkInformationEven =
+                                                    HyperlinkInformation hyperlinkInformationCopy =
                                                         hyperlinkInformation.Clone();
 
-                                                    hyperlinkInformationEven.Page.Value = currentPage;
+                                                    hyperlinkInformationCopy.Page.Value = currentPage;
 
-                                                    _hyperlincCollection.Add(hyperlinkInformationEven);
+                                                    _hyperlinkCollection.Add(hyperlinkInformationCopy);
                                                 }
                                             }
                                             else
                                             {
                                                 // Without even pages the primary one is on every
                                                 // page: page 1 through 4 gives copies for 2, 3, 4.
-                                                for (int currentPage2 = hyperlinkPage + 1;
-                                                     currentPage2 <= endHyperlinkPage;
-                                                     currentPage2++)
+                                                for (int currentPage = hyperlinkPage + 1;
+                                                     currentPage <= endHyperlinkPage;
+                                                     currentPage++)
                                                 {
-                                                    HyperlinkInformation hyperlinkInformationEven2 =
+                                                    HyperlinkInformation hyperlinkInformationCopy =
                                                         hyperlinkInformation.Clone();
 
-                                                    hyperlinkInformationEven2.Page.Value = currentPage2;
+                                                    hyperlinkInformationCopy.Page.Value = currentPage;
 
-                                                    _hyperlincCollection.Add(hyperlinkInformationEven2);
+                                                    _hyperlinkCollection.Add(hyperlinkInformationCopy);
                                                 }
                                             }
 
@@ -1359,7 +1358,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
 
                                                 hyperlinkInformationEven.Page.Value = currentPage;
 
-                                                _hyperlincCollection.Add(hyperlinkInformationEven);
+                                                _hyperlinkCollection.Add(hyperlinkInformationEven);
                                             }
 
                                             break;
@@ -1374,7 +1373,7 @@ namespace Welvitor.OfficeAddin.Processing.Word
                         // add set to true means the link itself is dropped, not added.
                         if (!add)
                         {
-                            _hyperlincCollection.Add(hyperlinkInformation);
+                            _hyperlinkCollection.Add(hyperlinkInformation);
                         }
                     }
                     catch (Exception e)
@@ -1431,7 +1430,6 @@ namespace Welvitor.OfficeAddin.Processing.Word
                 {
                     try
                     {
-                        var sss = currStyle.ParagraphFormat.OutlineLevel;
                         if (currStyle.ParagraphFormat.OutlineLevel != WdOutlineLevel.wdOutlineLevelBodyText)
                         {
                             string styleText = currStyle.NameLocal;
