@@ -100,7 +100,6 @@ namespace SyteLix
 		[CustomAction]
 		public static ActionResult CloseWelvitor(Session session)   //PromptMainApplication 
 		{
-			ActionResult ret;
 			session.Log("CA CloseWelvitor Begin");
 			
 			try
@@ -150,9 +149,8 @@ namespace SyteLix
 			}
 			 // No errors
 			session.Log("CA CloseWelvitor: End");
-			ret = ActionResult.Success;
 			
-		 	return ret;   
+		 	return ActionResult.Success;   
 		}
 
         [CustomAction]
@@ -234,7 +232,6 @@ namespace SyteLix
 		[CustomAction]
 		public static ActionResult FindBurnInstaller(Session session) 
 		{
-			LogFile logFile = new LogFile();
 		 	session.Log("CA FindBurnInstaller: Begin");
 			try 
 			{	
@@ -300,7 +297,6 @@ namespace SyteLix
 		[CustomAction]
 		public static ActionResult SetInstallsource_evritra(Session session)
 		{
-			LogFile logFile = new LogFile();
 			session.Log("CA SetInstallsource_evritra: Begin");
 			string result = "";
 			
@@ -326,9 +322,9 @@ namespace SyteLix
 			foreach (String version in proVersions)
 			{
 				try {
-					using (RegistryKey key2 = Registry.LocalMachine.OpenSubKey(pro8 + version + "\\settings"))
+					using (RegistryKey key = Registry.LocalMachine.OpenSubKey(pro8 + version + "\\settings"))
 					{
-						result = key2.GetValue("installsource").ToString();
+						result = key.GetValue("installsource").ToString();
 					}
 				}
 				catch (Exception e) 
@@ -356,11 +352,11 @@ namespace SyteLix
 			{
 				String result;
 				RegistryKey rKey = Registry.LocalMachine;
-				using (RegistryKey rKey2 = rKey.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\App Paths\\Winword.exe"))
+				using (RegistryKey winwordKey = rKey.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\App Paths\\Winword.exe"))
 				{
 					// The default value of the App Paths key holds the full path to Winword.exe; if
 					// the key is missing this throws.
-					result = rKey2.GetValue(null).ToString();
+					result = winwordKey.GetValue(null).ToString();
 				}
 
 				if (!string.IsNullOrEmpty(result))

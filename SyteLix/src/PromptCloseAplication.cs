@@ -12,7 +12,7 @@ namespace SyteLix
 	public class PromptCloseAplication
 	{
 		private string _lProductName;
-		private string[] _lProcesName;
+		private string[] _lProcessName;
 		private string[] _lDisplayName;
 		private Session _lSession;
 		private string _lApplicationFolder;
@@ -21,7 +21,7 @@ namespace SyteLix
 		public PromptCloseAplication(Session session, string productName, string[] processName, string[] displayName, string applicationFolder)
 		{
 			_lProductName = productName;
-			_lProcesName = processName;
+			_lProcessName = processName;
 			_lDisplayName = displayName;
 			_lSession = session;
 			_lApplicationFolder = applicationFolder;
@@ -31,13 +31,13 @@ namespace SyteLix
 		{
 			_lSession.Log("CA CloseApplications: ProcIsRunning() started");
 			Process[] proc = Process.GetProcesses();
-			ArrayList t = new ArrayList();
+			ArrayList runningProcesses = new ArrayList();
 
 			//get running processes
 			bool found = false;
 			foreach (Process pr in proc) 
 			{
-				foreach (string s in _lProcesName) 
+				foreach (string s in _lProcessName) 
 				{
 					// Process.ProcessName has no ".exe" suffix, so the configured names must leave
 					// it out too.
@@ -45,9 +45,9 @@ namespace SyteLix
 					{
 						// A process with several running instances is added only once, so it
 						// appears only once in the dialog.
-						if (!t.Contains(s))
+						if (!runningProcesses.Contains(s))
 						{
-							t.Add(s);     
+							runningProcesses.Add(s);     
 							_lSession.Log("CA CloseApplications: Find running process:" + s);
 						}		
 						found = true;
@@ -59,7 +59,7 @@ namespace SyteLix
 			{
 				if (!check) 
 				{
-					return showFilesInUse((string[]) t.ToArray(typeof(string)));
+					return showFilesInUse((string[]) runningProcesses.ToArray(typeof(string)));
 				}
 
                 return ActionResult.Failure; // error
@@ -81,14 +81,14 @@ namespace SyteLix
 			int ii = 1;
 			for (int i = 0; i < procToClose.Length; i++) 
 			{
-				for (int jj = 0; jj < _lProcesName.Length; jj++) 
+				for (int jj = 0; jj < _lProcessName.Length; jj++) 
 				{
-					if (procToClose[i] == _lProcesName[jj]) 
+					if (procToClose[i] == _lProcessName[jj]) 
 					{
-						_lSession.Log("CA CloseApplications: Application(s) to close:" + _lProcesName[jj] +  " - " +  _lDisplayName[jj]);
-						dialogRecord[ii] = _lProcesName[jj];
+						_lSession.Log("CA CloseApplications: Application(s) to close:" + _lProcessName[jj] +  " - " +  _lDisplayName[jj]);
+						dialogRecord[ii] = _lProcessName[jj];
 						ii++;
-						dialogRecord[ii] = _lDisplayName[jj] + " (" + _lProcesName[jj] +  ".exe)";
+						dialogRecord[ii] = _lDisplayName[jj] + " (" + _lProcessName[jj] +  ".exe)";
 						ii++;
 					}
 				}

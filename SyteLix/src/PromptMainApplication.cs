@@ -5,14 +5,14 @@ namespace SyteLix
 {
 	public class PromptMainApplication
 	{
-		private string _lProcesName;
+		private string _lProcessName;
 		private string _lDisplayName;
 		private Session _lSession;
 		private string _lApplicationFolder;
 
 		public PromptMainApplication(Session session, string processName, string displayName, string applicationFolder)
 		{
-			_lProcesName = processName;
+			_lProcessName = processName;
 			_lDisplayName = displayName;
 			_lSession = session;
 			_lApplicationFolder = applicationFolder;
@@ -20,7 +20,7 @@ namespace SyteLix
 
 		public bool PromptMain()
 		{
-			if (!MainProcIsRunning(_lProcesName))
+			if (!MainProcIsRunning(_lProcessName))
 			{
 				return true;
 			}
@@ -40,9 +40,9 @@ namespace SyteLix
 			{
 				// The parameter is ignored; the match always uses the name given to the
 				// constructor.
-				if (pr.ProcessName == _lProcesName)
+				if (pr.ProcessName == _lProcessName)
 				{
-					_lSession.Log("CA CloseWelvitor: find running process: " + _lProcesName);
+					_lSession.Log("CA CloseWelvitor: find running process: " + _lProcessName);
 					return true;
 				}
 			}
@@ -63,8 +63,8 @@ namespace SyteLix
 				dialogRecord[0] = null;
 				dialogRecord[1] = "1603";
 				dialogRecord[2] = _lApplicationFolder;
-				dialogRecord[3] = _lProcesName + ".exe";
-				dialogRecord[4] = _lProcesName;
+				dialogRecord[3] = _lProcessName + ".exe";
+				dialogRecord[4] = _lProcessName;
 				dialogRecord[5] = " ";
 				dialogRecord[6] = _lDisplayName;
 				
@@ -76,7 +76,7 @@ namespace SyteLix
 					_lSession.Log("CA CloseWelvitor: showErrorDlg (Retry, OK) result: " + retResult);
 					// Retry checks again and, while the process still runs, shows the dialog once
 					// more; each repeat adds a stack frame.
-					return (!MainProcIsRunning(_lProcesName)) || showErrorDlg();
+					return (!MainProcIsRunning(_lProcessName)) || showErrorDlg();
 				}
 				else
 				{
