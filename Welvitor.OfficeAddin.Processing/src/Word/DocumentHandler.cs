@@ -1433,11 +1433,11 @@ namespace Welvitor.OfficeAddin.Processing.Word
                         if (currStyle.ParagraphFormat.OutlineLevel != WdOutlineLevel.wdOutlineLevelBodyText)
                         {
                             string styleText = currStyle.NameLocal;
-                            int styleLevelText = (int)currStyle.ParagraphFormat.OutlineLevel;
+                            int styleLevel = (int)currStyle.ParagraphFormat.OutlineLevel;
 
                             if (!styles.ContainsKey(styleText))
                             {
-                                styles.Add(styleText, styleLevelText);
+                                styles.Add(styleText, styleLevel);
                             }
                         }
                     }
