@@ -1,7 +1,7 @@
 // Stand-in for the native conversion engine Framework11 (libFramework11.so), the native side of the
-// SWIG binding in Framework11.Net. It keeps each converter's settings, saves and loads them, casts them
-// along the settings hierarchy, calls the progress callback and "prints" the source file into a
-// small PDF that carries the document information. It renders nothing.
+// SWIG binding in Framework11.Net. It keeps each converter's settings, saves and loads them, casts
+// them along the settings hierarchy, calls the progress callback and "prints" the source file into
+// a small PDF that carries the document information. It renders nothing.
 #include <cstdio>
 #include <cstdlib>
 #include <cstring>
